@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity messages are empty, so the component has no behaviour.
+/// </summary>
+public class LocalPlayerAnimationController : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,11 @@
+namespace WebSocketSharp
+{
+	/// <summary>
+	/// A frame's reserved bit state.
+	/// </summary>
+	internal enum Rsv : byte
+	{
+		Off,
+		On
+	}
+}

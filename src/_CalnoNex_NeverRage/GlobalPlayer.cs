@@ -25,7 +25,7 @@ namespace _CalnoNex_NeverRage
                 this.GetComponentInChildren<LocalPlayer>().enabled = false;
                 this.GetComponentInChildren<LocalPlayerModel>().enabled = false;
                 this.GetComponentInChildren<PlayerTransform>().enabled = false;
-                this.GetComponentInChildren<LocalPlayerMovementController>().enabled = false;
+                this.GetComponentInChildren<FreeMovement>().enabled = false;
                 this.GetComponentInChildren<CharacterController>().enabled = false;
             }
         }

@@ -45,5 +45,6 @@ public class GameLoader : MonoBehaviour
 
     public void SetFullScreen(bool isFullScreen)
     {
+        Screen.fullScreen = isFullScreen;
     }
 }

@@ -86,6 +86,7 @@ namespace _CalnoNex_NeverRage
             velocityY += (Time.deltaTime * gravity);
 
             Vector3 velocity = transform.forward * currentSpeed + Vector3.up * velocityY;
+            controller.Move(velocity * Time.deltaTime);
 
             if (controller.isGrounded)
             {

@@ -43,9 +43,7 @@ namespace _CalnoNex_NeverRage
 
             if (Input.GetButton("Fire2"))
             {
-                // Fire2 emits the same event name as Fire1, so the server cannot tell the two
-                // apart.
-                Socket.Emit("Fire1");
+                Socket.Emit("Fire2");
             }
 
             // The shift keys emit a release event on every frame they are not held, not just once
@@ -71,54 +69,52 @@ namespace _CalnoNex_NeverRage
             // Alphabetical & Numerical Keyboard input (Send to server for key pressed player identification)
             if (Input.GetKey(KeyCode.Alpha0))
             {
-                // Event names are shifted by one from the keys: Alpha0 sends number_1 and Alpha9
-                // sends number_0. The server must expect this mapping.
-                Socket.Emit("number_1");
+                Socket.Emit("number_0");
             }
 
             if (Input.GetKey(KeyCode.Alpha1))
             {
-                Socket.Emit("number_2");
+                Socket.Emit("number_1");
             }
 
             if (Input.GetKey(KeyCode.Alpha2))
             {
-                Socket.Emit("number_3");
+                Socket.Emit("number_2");
             }
 
             if (Input.GetKey(KeyCode.Alpha3))
             {
-                Socket.Emit("number_4");
+                Socket.Emit("number_3");
             }
 
             if (Input.GetKey(KeyCode.Alpha4))
             {
-                Socket.Emit("number_5");
+                Socket.Emit("number_4");
             }
 
             if (Input.GetKey(KeyCode.Alpha5))
             {
-                Socket.Emit("number_6");
+                Socket.Emit("number_5");
             }
 
             if (Input.GetKey(KeyCode.Alpha6))
             {
-                Socket.Emit("number_7");
+                Socket.Emit("number_6");
             }
 
             if (Input.GetKey(KeyCode.Alpha7))
             {
-                Socket.Emit("number_8");
+                Socket.Emit("number_7");
             }
 
             if (Input.GetKey(KeyCode.Alpha8))
             {
-                Socket.Emit("number_9");
+                Socket.Emit("number_8");
             }
 
             if (Input.GetKey(KeyCode.Alpha9))
             {
-                Socket.Emit("number_0");
+                Socket.Emit("number_9");
             }
 
             // Letters emit only while held and send no release event.

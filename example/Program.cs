@@ -146,7 +146,7 @@ public static class Program
         foreach (Component component in go.GetComponents<Component>())
         {
             Console.WriteLine("  " + component.GetType().Name);
-            for (Type type = component.GetType(); type.Assembly != typeof(Component).Assembly; type = type.BaseType)
+            for (Type type = component.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -224,6 +224,8 @@ public static class Program
                 return "text \"" + text.text + "\"";
             case Image image:
                 return "alpha " + image.canvasRenderer.GetAlpha().ToString("F2", CultureInfo.InvariantCulture);
+            case MeshFilter filter:
+                return "mesh " + Show(filter.sharedMesh);
             case AudioSource audio:
                 return "volume " + audio.volume.ToString("F2", CultureInfo.InvariantCulture);
             default:

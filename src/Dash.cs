@@ -14,16 +14,21 @@ public class Dash : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.LeftShift))
         {
-            // Each Left Shift press starts a separate wait, even while one is running.
+            // Each Left Shift press starts a separate dash, even while one is running.
             StartCoroutine(Cast());
         }
     }
 
     /// <summary>
-    /// Only waits dashDuration. dashForce is not read here.
+    /// Moves the object along its forward at dashForce units a second while dashDuration lasts.
     /// </summary>
     IEnumerator Cast()
     {
-        yield return new WaitForSeconds(dashDuration);
+        float endTime = Time.time + dashDuration;
+        while (Time.time < endTime)
+        {
+            transform.Translate(transform.forward * dashForce * Time.deltaTime, Space.World);
+            yield return null;
+        }
     }
 }

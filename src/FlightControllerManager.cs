@@ -52,8 +52,8 @@ public class FlightControllerManager : MonoBehaviour
             moveDirection.y = jumpSpeed;
         }
 
-        // Raw input turns one degree per frame. rotateSpeed is not applied.
-        transform.Rotate(0, Input.GetAxisRaw("Horizontal"), 0);
+        // Raw input turns rotateSpeed degrees per frame.
+        transform.Rotate(0, Input.GetAxisRaw("Horizontal") * rotateSpeed, 0);
         moveDirection.y -= gravity * Time.deltaTime;
         characterController.Move(moveDirection * Time.deltaTime);
     }

@@ -41,27 +41,27 @@ public class SettingManager : MonoBehaviour
             OnFullScreenToggle();
         });
 
-        fullscreenTogglé.onValueChanged.AddListener(delegate
+        resolutionDropdown.onValueChanged.AddListener(delegate
         {
             OnResolutionChange();
         });
 
-        fullscreenTogglé.onValueChanged.AddListener(delegate
+        textureQualityDropdown.onValueChanged.AddListener(delegate
         {
             OnTextureQualityChange();
         });
 
-        fullscreenTogglé.onValueChanged.AddListener(delegate
+        antialiasingDropdown.onValueChanged.AddListener(delegate
         {
             OnAntialiasingChange();
         });
 
-        fullscreenTogglé.onValueChanged.AddListener(delegate
+        vSyncDropdown.onValueChanged.AddListener(delegate
         {
             OnVSyncChange();
         });
 
-        fullscreenTogglé.onValueChanged.AddListener(delegate
+        musicVolumeSlider.onValueChanged.AddListener(delegate
         {
             OnMusicVolumeChange();
         });

@@ -229,7 +229,7 @@ public class Test_PlayerControllerManager : MonoBehaviour
             // speedSmoothTime.
             float freeMovementSpeed = ((running) ? 1 : 0.5f) * inputDir.magnitude;
 
-            animator.SetFloat("freeStateMovementSpeed", freeMovementSpeed, speedSmoothTime, Time.deltaTime);
+            animator.SetFloat("freeLocomotionStateMovementSpeed", freeMovementSpeed, speedSmoothTime, Time.deltaTime);
         }
 
         //Change states between Free Locomotion and Combat Mode
@@ -253,12 +253,12 @@ public class Test_PlayerControllerManager : MonoBehaviour
         {
             // The shield goes up when the right button is pressed in combat. It drops on release
             // or once combat mode is left.
-            animator.SetBool("ShieldUp", true);
+            animator.SetBool("isShieldUp", true);
 
         }
         else if (Input.GetMouseButtonUp(1) || !inCombatMode)
         {
-            animator.SetBool("ShieldUp", false);
+            animator.SetBool("isShieldUp", false);
         }
     }
 }

@@ -61,6 +61,7 @@ public class GameWorldTests
     [Fact]
     public void SplashFadesInAndOutThenLoadsLogin()
     {
+        Screen.fullScreen = false;
         Game.Start("Splash");
         Image image = GameObject.Find("Splash").GetComponent<Image>();
         Game.Frames(1);

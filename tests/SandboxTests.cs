@@ -201,16 +201,16 @@ public class SandboxTests
     {
         Game.Start("KeyBinding");
         Game.Frames(1, "R");
-        Assert.DoesNotContain("True", Game.Printed);
+        Assert.DoesNotContain("True", Game.Printed.Split(Environment.NewLine));
         Game.Frames(1, "F");
-        Assert.Contains("True", Game.Printed);
+        Assert.Contains("True", Game.Printed.Split(Environment.NewLine));
         Assert.Equal(KeyCode.R, inputManager.instance.keyBinding.keyBindingVariable);
         Game.Output.GetStringBuilder().Clear();
         Game.Frames(1);
         Game.Frames(1, "F");
-        Assert.DoesNotContain("True", Game.Printed);
+        Assert.DoesNotContain("True", Game.Printed.Split(Environment.NewLine));
         Game.Frames(1, "R");
-        Assert.Contains("True", Game.Printed);
+        Assert.Contains("True", Game.Printed.Split(Environment.NewLine));
         Assert.Equal(KeyCode.None, inputManager.instance.keyBinding.SkillBindingKeys("Jump"));
     }
 

@@ -92,9 +92,9 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
+            pendingScene = null;
             pendingDestroys.AddRange(objects);
             EndOfFrame();
-            pendingScene = null;
             coroutines.Clear();
             Time.elapsed = 0;
             Input.NextFrame(new KeyCode[0]);

@@ -234,11 +234,6 @@ namespace UnityEngine
             layerWeights[layerIndex] = weight;
         }
 
-        public float GetLayerWeight(int layerIndex)
-        {
-            return layerWeights.TryGetValue(layerIndex, out float weight) ? weight : 0;
-        }
-
         /// <summary>
         /// The parameters as name=value, by name.
         /// </summary>

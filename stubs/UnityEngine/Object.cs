@@ -38,11 +38,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         internal Object CloneRaw()
         {
             return (Object)MemberwiseClone();

@@ -23,16 +23,6 @@ namespace UnityEngine
             get { return parent == null ? this : parent.root; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public Vector3 position
         {
             get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }

@@ -208,7 +208,7 @@ public class GameWorldTests
         Assert.Contains("[\"number_3\"]", log);
         Assert.Contains("[\"HorizontalVerticalInput_Request\",{\"horizontal\":\"0\",\"vertical\":\"1\"}]", log);
         Assert.Contains("[\"Transform_Request\",{\"positionx\":\"", log);
-        Assert.Contains("[\"MouseInput_Request\",{\"mouseright\":\"0\",\"mouseleft\":\"0\"}]", log);
+        Assert.Contains("[\"MouseInput_Request\",{\"mouseright\":\"1\",\"mouseleft\":\"0\"}]", log);
         Assert.Contains("[\"DeltaTime\",0.05]", log);
         Assert.Contains("[\"LeftShift_up\"]", log);
     }

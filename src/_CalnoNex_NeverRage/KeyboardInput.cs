@@ -33,6 +33,8 @@ namespace _CalnoNex_NeverRage
             // emitted.
             DataBaseInstance.horizontal = Input.GetAxisRaw("Horizontal");
             DataBaseInstance.vertical = Input.GetAxisRaw("Vertical");
+            DataBaseInstance.RightMousePress = Input.GetMouseButton(1) ? 1 : 0;
+            DataBaseInstance.LeftMousePress = Input.GetMouseButton(0) ? 1 : 0;
 
             
 

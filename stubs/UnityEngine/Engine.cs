@@ -78,6 +78,11 @@ namespace UnityEngine
             return !held.Contains(key) && last.Contains(key);
         }
 
+        public static bool GetMouseButton(int button)
+        {
+            return GetKey(KeyCode.Mouse0 + button);
+        }
+
         public static bool GetMouseButtonDown(int button)
         {
             return GetKeyDown(KeyCode.Mouse0 + button);

@@ -165,13 +165,13 @@ public static class Program
         {
             return o == null ? "null" : o.name;
         }
+        if (value is IEnumerable items && !(value is string))
+        {
+            return "[" + string.Join(", ", items.Cast<object>().Select(Show)) + "]";
+        }
         if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value.GetType().Namespace == "UnityEngine")
         {
             return Convert.ToString(value, CultureInfo.InvariantCulture) ?? "null";
-        }
-        if (value is IEnumerable items)
-        {
-            return "[" + string.Join(", ", items.Cast<object>().Select(Show)) + "]";
         }
         return "{" + string.Join(", ", value.GetType().GetProperties().Select(p => p.Name + " = " + Show(p.GetValue(value)))
             .Concat(value.GetType().GetFields().Select(f => f.Name + " = " + Show(f.GetValue(value))))) + "}";

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         /// <summary>
         /// As in Unity, a destroyed object compares equal to null.
@@ -203,6 +203,15 @@ namespace UnityEngine
         internal bool started;
 
         public GameObject gameObject { get; internal set; }
+
+        /// <summary>
+        /// As in Unity, the name of the component's game object.
+        /// </summary>
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform
         {

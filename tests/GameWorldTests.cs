@@ -201,14 +201,14 @@ public class GameWorldTests
         using var server = new Server();
         LogIn(server);
         Game.Frames(1, "W Mouse1 Alpha3 Alpha0");
-        Assert.True(Game.Until(() => server.Log.Contains("[\"number_0\"]")));
+        Assert.True(Game.Until(() => server.Log.Contains("[\"MouseInput_Request\",{\"mouseright\":\"1\",\"mouseleft\":\"0\"}]")));
         string log = server.Log;
         Assert.Contains("[\"W\"]", log);
         Assert.Contains("[\"Fire2\"]", log);
         Assert.Contains("[\"number_3\"]", log);
+        Assert.Contains("[\"number_0\"]", log);
         Assert.Contains("[\"HorizontalVerticalInput_Request\",{\"horizontal\":\"0\",\"vertical\":\"1\"}]", log);
         Assert.Contains("[\"Transform_Request\",{\"positionx\":\"", log);
-        Assert.Contains("[\"MouseInput_Request\",{\"mouseright\":\"1\",\"mouseleft\":\"0\"}]", log);
         Assert.Contains("[\"DeltaTime\",0.05]", log);
         Assert.Contains("[\"LeftShift_up\"]", log);
     }

@@ -45,6 +45,7 @@ public class DialogueText : MonoBehaviour
            
             index++;
             dialogueText.text = "";
+            StopAllCoroutines();
             StartCoroutine(Type());
         }
     }

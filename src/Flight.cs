@@ -28,12 +28,11 @@ public class Flight : MonoBehaviour
         transform.Translate(0,0,InputMotionRun_Forward);
         transform.Rotate(0,InputMotionRun_Rotation, 0);
 
-        // Space lifts one unit each frame, with no deltaTime scaling. isFlying is never set back
-        // to false here.
+        // Space lifts speed units a second. isFlying is never set back to false here.
         if(Input.GetKey("space") == true)
         {
             anim.SetBool("isFlying", true);
-            transform.Translate(0, 1 , 0);
+            transform.Translate(0, speed * Time.deltaTime, 0);
         }
 
         // On the ground the turn is applied a second time. In the air the object sinks 0.05 units

@@ -4,6 +4,7 @@ public class MeshSwap : MonoBehaviour
 {
     public Mesh myMesh;
     public GameObject objMesh;
+    private Mesh clonedMeshInUse;
 
     // Start is called before the first frame update
     void Start()
@@ -17,9 +18,10 @@ public class MeshSwap : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.V))
         {
             // Each V press copies the mesh read in Start, so edits to the copy leave the shared
-            // mesh untouched.
+            // mesh untouched. The copy from the previous press is released.
             Mesh clonedMesh = Instantiate(myMesh);
-            GetComponent<MeshFilter>().sharedMesh = clonedMesh;
+            Destroy(clonedMeshInUse);
+            GetComponent<MeshFilter>().sharedMesh = clonedMeshInUse = clonedMesh;
         }
     }
 }

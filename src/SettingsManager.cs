@@ -66,9 +66,9 @@ public class SettingManager : MonoBehaviour
             OnMusicVolumeChange();
         });
 
-        // Options are appended, so dropdown indexes match this array only if the dropdown starts
-        // with no options.
+        // The options are rebuilt from this array, so dropdown indexes match it.
         resolutions = Screen.resolutions;
+        resolutionDropdown.ClearOptions();
 
         foreach (Resolution resolution in resolutions)
         {
@@ -76,6 +76,16 @@ public class SettingManager : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        // OnEnable adds the listeners again.
+        fullscreenTogglé.onValueChanged.RemoveAllListeners();
+        resolutionDropdown.onValueChanged.RemoveAllListeners();
+        textureQualityDropdown.onValueChanged.RemoveAllListeners();
+        antialiasingDropdown.onValueChanged.RemoveAllListeners();
+        vSyncDropdown.onValueChanged.RemoveAllListeners();
+        musicVolumeSlider.onValueChanged.RemoveAllListeners();
+    }
     
     public void OnFullScreenToggle()
     {
@@ -89,6 +99,7 @@ public class SettingManager : MonoBehaviour
     /// </summary>
     public void OnResolutionChange()
     {
+        gameSettings.resolutionIndex = resolutionDropdown.value;
         Screen.SetResolution(resolutions[resolutionDropdown.value].width
             ,resolutions[resolutionDropdown.value].height,Screen.fullScreen);
     }

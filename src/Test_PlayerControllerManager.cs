@@ -83,12 +83,14 @@ public class Test_PlayerControllerManager : MonoBehaviour
 
         if (inCombatMode)
         {
+            // Jogs ease toward movementSpeed, the speed that strafing uses too.
+            currentSpeed = Mathf.SmoothDamp(currentSpeed, movementSpeed * inputDir.magnitude, ref speedSmoothVelocity, speedSmoothTime);
+
             // JogForward is updated later in this Update, so S is blocked when W was held last
             // frame.
             if (Input.GetKey(KeyCode.S) && !JogForward)
             {
-                // Speed here comes from currentSpeed, which only the free locomotion branch
-                // changes.
+                // The back jog moves against the facing, at currentSpeed.
                 if (inputDir != Vector2.zero)
                 {
                     // Atan2(x * 0.5, 0) is +90 or -90 degrees by the sign of x, and 0 when x is 0.
@@ -97,7 +99,7 @@ public class Test_PlayerControllerManager : MonoBehaviour
                     transform.eulerAngles = Vector3.up * Mathf.SmoothDampAngle(transform.eulerAngles.y, targetRotation, ref turnSmoothVelocity, turnSmoothTime);
 
                     //Old method of moving the player
-                    transform.Translate(transform.forward * currentSpeed * Time.deltaTime, Space.World);
+                    transform.Translate(transform.forward * -currentSpeed * Time.deltaTime, Space.World);
                 }
 
                 JogBack = true;

@@ -58,9 +58,16 @@ public class SandboxTests
         Game.Frames(20, "W LeftShift");
         Assert.InRange(Player.transform.position.z - start.z, 5f, 6.1f);
         Assert.Equal(1f, Animator.GetFloat("freeLocomotionStateMovementSpeed"), 2);
+        Game.Frames(20);
         Game.Frames(1, "E");
         Game.Frames(1);
         Assert.True(Animator.GetBool("isInCombat"));
+        start = Player.transform.position;
+        Game.Frames(10, "W");
+        Assert.InRange(Player.transform.position.z - start.z, 1f, 1.5f);
+        start = Player.transform.position;
+        Game.Frames(11, "S");
+        Assert.InRange(Player.transform.position.z - start.z, -1.6f, -1f);
         Game.Frames(1, "Mouse1");
         Assert.True(Animator.GetBool("isShieldUp"));
         Game.Frames(1, "Mouse1 E");
@@ -79,7 +86,7 @@ public class SandboxTests
         Assert.Equal(5, Player.transform.eulerAngles.y, 3);
         float height = Player.transform.position.y;
         Game.Frames(1, "Space");
-        Assert.Equal(height + 0.95f, Player.transform.position.y, 3);
+        Assert.Equal(height + 0.45f, Player.transform.position.y, 3);
         Assert.True(Animator.GetBool("isFlying"));
     }
 
@@ -166,7 +173,8 @@ public class SandboxTests
         Assert.Equal("Hello there.", text.text);
         Game.Frames(1, "Dialogue.NextTest");
         Assert.Equal("Sh", text.text);
-        Game.Frames(10, "");
+        Game.Frames(3);
+        Assert.Equal("Shall", text.text);
         Game.Frames(1, "Dialogue.NextTest");
         Game.Frames(5);
         Assert.Equal("Bye.", text.text);
@@ -194,6 +202,11 @@ public class SandboxTests
         Game.Frames(1, "Resolution=0 Fullscreen=false");
         Assert.Equal(800, Screen.width);
         Assert.Equal("800 x 600 @ 60Hz", GameObject.Find("Resolution").GetComponent<Dropdown>().options[0].text);
+        SettingManager settings = GameObject.Find("Settings").GetComponent<SettingManager>();
+        settings.enabled = false;
+        settings.enabled = true;
+        Game.Frames(1, "Resolution=4");
+        Assert.Equal(1920, Screen.width);
     }
 
     [Fact]

@@ -290,6 +290,11 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopAllCoroutines()
+        {
+            Host.coroutines.RemoveAll(coroutine => coroutine.owner == this);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);

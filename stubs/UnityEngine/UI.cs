@@ -16,6 +16,11 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> listener in listeners.ToArray())
@@ -157,6 +162,11 @@ namespace UnityEngine.UI
                     onValueChanged.Invoke(value);
                 }
             }
+        }
+
+        public void ClearOptions()
+        {
+            options.Clear();
         }
 
         public class OptionData

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using _CalnoNex_NeverRage;
 using UnityEngine;
@@ -56,6 +57,26 @@ public class GameWorldTests
         Assert.True(Game.Until(() => (remote = GameObject.Find(other.Socket.Id)) != null));
         Game.Frames(1);
         return remote;
+    }
+
+    /// <summary>
+    /// Runs the body where numbers are written and read with a decimal comma, as in many locales.
+    /// </summary>
+    static void WithDecimalComma(Action body)
+    {
+        CultureInfo previous = CultureInfo.CurrentCulture;
+        var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = culture;
+        try
+        {
+            body();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = previous;
+        }
     }
 
     [Fact]
@@ -137,12 +158,18 @@ public class GameWorldTests
         LogIn(server);
         using var other = new SecondPlayer(server);
         Transform model = Remote(other).GetComponentInChildren<GlobalPlayerModel>().transform;
-        other.Emit("Transform_Request", new Dictionary<string, string>
+        WithDecimalComma(() =>
         {
-            ["positionx"] = "1", ["positiony"] = "2", ["positionz"] = "3.5", ["rotationx"] = "0", ["rotationy"] = "45", ["rotationz"] = "0"
+            other.Emit("Transform_Request", new Dictionary<string, string>
+            {
+                ["positionx"] = "1", ["positiony"] = "2", ["positionz"] = "3.5", ["rotationx"] = "0", ["rotationy"] = "45", ["rotationz"] = "0"
+            });
+            Assert.True(Game.Until(() => model.position == new Vector3(1, 2, 3.5f)));
+            Assert.Equal(45, model.eulerAngles.y, 3);
+            other.Emit("HorizontalVerticalInput_Request", new Dictionary<string, string> { ["horizontal"] = "0", ["vertical"] = "1" });
+            Assert.True(Game.Until(() => model.GetComponent<Animator>().GetFloat("freeLocomotionStateMovementSpeed") > 0));
         });
-        Assert.True(Game.Until(() => model.position == new Vector3(1, 2, 3.5f)));
-        Assert.Equal(45, model.eulerAngles.y, 3);
+        Assert.Equal(new Vector3(1, 2, 3.5f), model.position);
     }
 
     [Fact]
@@ -200,8 +227,11 @@ public class GameWorldTests
     {
         using var server = new Server();
         LogIn(server);
-        Game.Frames(1, "W Mouse1 Alpha3 Alpha0");
-        Assert.True(Game.Until(() => server.Log.Contains("[\"MouseInput_Request\",{\"mouseright\":\"1\",\"mouseleft\":\"0\"}]")));
+        WithDecimalComma(() =>
+        {
+            Game.Frames(1, "W Mouse1 Alpha3 Alpha0");
+            Assert.True(Game.Until(() => server.Log.Contains("[\"MouseInput_Request\",{\"mouseright\":\"1\",\"mouseleft\":\"0\"}]")));
+        });
         string log = server.Log;
         Assert.Contains("[\"W\"]", log);
         Assert.Contains("[\"Fire2\"]", log);
@@ -209,6 +239,7 @@ public class GameWorldTests
         Assert.Contains("[\"number_0\"]", log);
         Assert.Contains("[\"HorizontalVerticalInput_Request\",{\"horizontal\":\"0\",\"vertical\":\"1\"}]", log);
         Assert.Contains("[\"Transform_Request\",{\"positionx\":\"", log);
+        Assert.DoesNotMatch("\"(position|rotation)[xyz]\":\"[^\"]*,", log);
         Assert.Contains("[\"DeltaTime\",0.05]", log);
         Assert.Contains("[\"LeftShift_up\"]", log);
     }
@@ -261,8 +292,10 @@ public class GameWorldTests
         using var server = new Server();
         LogIn(server);
         var stranger = new SecondPlayer(server, loadWorld: false);
+        string id = stranger.Socket.Id;
         stranger.Socket.DisconnectAsync().Wait();
-        Assert.True(Game.Until(() => Game.Printed.Contains("KeyNotFoundException")));
+        Assert.True(Game.Until(() => Game.Printed.Contains("Disconnect LoggedInClient" + id)));
+        Assert.DoesNotContain("Exception", Game.Printed);
         Vector3 start = LocalModel().transform.position;
         Game.Frames(10, "W");
         Assert.NotEqual(start, LocalModel().transform.position);

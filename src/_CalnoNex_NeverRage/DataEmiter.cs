@@ -1,5 +1,6 @@
 using SocketIO;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using NeverRageServer.Utility;
 
@@ -41,22 +42,22 @@ namespace _CalnoNex_NeverRage
         {
             Dictionary<string, string> H_V = new Dictionary<string, string>();
             //Assign Client-Space-Input x & y Axis Movement Data
-            H_V["horizontal"] = DataBaseInstance.horizontal.ToString();
-            H_V["vertical"] = DataBaseInstance.vertical.ToString();
+            H_V["horizontal"] = DataBaseInstance.horizontal.ToString(CultureInfo.InvariantCulture);
+            H_V["vertical"] = DataBaseInstance.vertical.ToString(CultureInfo.InvariantCulture);
             Socket.Emit("HorizontalVerticalInput_Request", new JSONObject(H_V));
 
             DataBaseInstance.deltaTime = Time.deltaTime;
-            Socket.Emit("DeltaTime", new JSONObject(JsonUtility.ToJson(DataBaseInstance.deltaTime))); //Balance Server & Client Frames
+            Socket.Emit("DeltaTime", new JSONObject(DataBaseInstance.deltaTime.ToString(CultureInfo.InvariantCulture))); //Balance Server & Client Frames
 
             Dictionary<string, string> Transform = new Dictionary<string, string>();
 
-            // Values are sent as strings, not numbers.
-            Transform["positionx"] = DataBaseInstance.positionx.ToString();
-            Transform["positiony"] = DataBaseInstance.positiony.ToString();
-            Transform["positionz"] = DataBaseInstance.positionz.ToString();
-            Transform["rotationx"] = DataBaseInstance.rotationx.ToString();
-            Transform["rotationy"] = DataBaseInstance.rotationy.ToString();
-            Transform["rotationz"] = DataBaseInstance.rotationz.ToString();
+            // Values are sent as strings, not numbers, with a decimal point in any locale.
+            Transform["positionx"] = DataBaseInstance.positionx.ToString(CultureInfo.InvariantCulture);
+            Transform["positiony"] = DataBaseInstance.positiony.ToString(CultureInfo.InvariantCulture);
+            Transform["positionz"] = DataBaseInstance.positionz.ToString(CultureInfo.InvariantCulture);
+            Transform["rotationx"] = DataBaseInstance.rotationx.ToString(CultureInfo.InvariantCulture);
+            Transform["rotationy"] = DataBaseInstance.rotationy.ToString(CultureInfo.InvariantCulture);
+            Transform["rotationz"] = DataBaseInstance.rotationz.ToString(CultureInfo.InvariantCulture);
             Socket.Emit("Transform_Request", new JSONObject(Transform));
 
             Dictionary<string, string> M_input = new Dictionary<string, string>();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using SocketIO;
+using System.Globalization;
 using NeverRageServer.Utility;
 
 namespace _CalnoNex_NeverRage
@@ -39,23 +40,23 @@ public class DataHandler :MonoBehaviour
                 // handler before Move is called.
                 DataBaseInstance.vector_data = new Vector2(
                                                             float.Parse(E.data["LocalPlayer_AxisInput"]["handler"]["horizontal"]
-                                                            .ToString().RemoveQuotes()),
+                                                            .ToString().RemoveQuotes(), CultureInfo.InvariantCulture),
 
                                                             float.Parse(E.data["LocalPlayer_AxisInput"]["handler"]["vertical"]
-                                                            .ToString().RemoveQuotes()));
+                                                            .ToString().RemoveQuotes(), CultureInfo.InvariantCulture));
 
-                DataBaseInstance.walkSpeed = float.Parse(E.data["LocalPlayer_MovementSettings"]["handler"]["walkSpeed"].ToString().RemoveQuotes());
+                DataBaseInstance.walkSpeed = float.Parse(E.data["LocalPlayer_MovementSettings"]["handler"]["walkSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
-                DataBaseInstance.runSpeed = float.Parse(E.data["LocalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes());
+                DataBaseInstance.runSpeed = float.Parse(E.data["LocalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
-                float isRunning_iterator= float.Parse(E.data["LocalPlayer_isRunning"].ToString().RemoveQuotes());
+                float isRunning_iterator= float.Parse(E.data["LocalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                 // Any value other than exactly 1 counts as not running.
                 DataBaseInstance.isRunning= (isRunning_iterator == 1)? true : false;
 
                 // Requires LocalPlayerModel.localPlayerModel with a
                 // NetworkFreeLocomotionController. The asset is updated first, so it holds the
                 // latest values even if this call throws.
-                LocalPlayerModel.localPlayerModel.gameObject.GetComponent<NetworkFreeLocomotionController>().Move(DataBaseInstance.vector_data,DataBaseInstance.isRunning,DataBaseInstance.runSpeed,DataBaseInstance.walkSpeed,DataBaseInstance.speedSmoothVelocity,DataBaseInstance.speedSmoothTime);
+                LocalPlayerModel.localPlayerModel.gameObject.GetComponent<NetworkFreeLocomotionController>().Move(DataBaseInstance.vector_data,DataBaseInstance.isRunning,DataBaseInstance.runSpeed,DataBaseInstance.walkSpeed,ref DataBaseInstance.speedSmoothVelocity,DataBaseInstance.speedSmoothTime);
             });
         }
     }

@@ -1,4 +1,5 @@
 using SocketIO;
+using System.Globalization;
 using UnityEngine;
 using NeverRageServer.Utility;
 
@@ -57,15 +58,14 @@ namespace _CalnoNex_NeverRage
                 
                 if (HandlerID == TargetGlobalPlayerID)
                 {
-                    // float.Parse uses the current culture, so a decimal comma locale can misread
-                    // values such as "1.5". A missing key or a non-numeric value throws inside the
-                    // callback.
-                    float Position_x = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positionx"].ToString().RemoveQuotes());
-                    float Position_y = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positiony"].ToString().RemoveQuotes());
-                    float Position_z = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positionz"].ToString().RemoveQuotes());
-                    float Rotation_x = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationx"].ToString().RemoveQuotes());
-                    float Rotation_y = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationy"].ToString().RemoveQuotes());
-                    float Rotation_z = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationz"].ToString().RemoveQuotes());
+                    // Values are read with a decimal point in any locale. A missing key or a
+                    // non-numeric value throws inside the callback.
+                    float Position_x = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positionx"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float Position_y = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positiony"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float Position_z = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["positionz"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float Rotation_x = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationx"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float Rotation_y = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationy"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float Rotation_z = float.Parse(E.data["GlobalPlayer_Transfrom"]["handler"]["rotationz"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
                     this.transform.position = new Vector3(Position_x, Position_y, Position_z);
                     // Euler angles are applied in Unity's Z, X, Y order, which matches what
@@ -83,24 +83,24 @@ namespace _CalnoNex_NeverRage
 
                 if (HandlerID == TargetGlobalPlayerID)
                 {
-                    GlobalDataInstance.vector_data = new Vector2(float.Parse(E.data["GlobalPlayer_AxisInput"]["handler"]["horizontal"].ToString().RemoveQuotes()),
-                        float.Parse(E.data["GlobalPlayer_AxisInput"]["handler"]["vertical"].ToString().RemoveQuotes()));
+                    GlobalDataInstance.vector_data = new Vector2(float.Parse(E.data["GlobalPlayer_AxisInput"]["handler"]["horizontal"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture),
+                        float.Parse(E.data["GlobalPlayer_AxisInput"]["handler"]["vertical"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture));
 
-                    GlobalDataInstance.walkSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["walkSpeed"].ToString().RemoveQuotes());
-                    GlobalDataInstance.runSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes());
+                    GlobalDataInstance.walkSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["walkSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    GlobalDataInstance.runSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
-                    float isRunningreturn = float.Parse(E.data["GlobalPlayer_isRunning"].ToString().RemoveQuotes());
+                    float isRunningreturn = float.Parse(E.data["GlobalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     // Only the exact value 1 means running. Any other number, such as 0 or 0.5,
                     // means walking.
                     GlobalDataInstance.isRunning = (isRunningreturn == 1) ? true : false;
 
-                    // The smoothing values are never set from the message, so they stay at the
-                    // struct defaults of zero.
+                    // The smoothing time is never set from the message, so it stays at the struct
+                    // default of zero; Move keeps the smoothing velocity between calls.
                     this.GetComponent<NetworkFreeLocomotionController>().Move(GlobalDataInstance.vector_data, 
                         GlobalDataInstance.isRunning, 
                         GlobalDataInstance.runSpeed,
                         GlobalDataInstance.walkSpeed,
-                        GlobalDataInstance.speedSmoothVelocity,
+                        ref GlobalDataInstance.speedSmoothVelocity,
                         GlobalDataInstance.speedSmoothTime);
                 }
 

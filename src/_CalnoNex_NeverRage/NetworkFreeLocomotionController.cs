@@ -22,10 +22,10 @@ namespace _CalnoNex_NeverRage
         }
 
         /// <summary>
-        /// Drives only the animator from server-sent input. currentSpeed persists between calls,
-        /// but the ref update of speedSmoothVelocity stays in this parameter copy.
+        /// Drives only the animator from server-sent input. currentSpeed and the caller's
+        /// speedSmoothVelocity persist between calls.
         /// </summary>
-        public void Move (Vector2 vector_data, bool isRunning, float runSpeed, float walkSpeed, float speedSmoothVelocity, float speedSmoothTime)
+        public void Move (Vector2 vector_data, bool isRunning, float runSpeed, float walkSpeed, ref float speedSmoothVelocity, float speedSmoothTime)
         {
             print(isRunning);
             print(vector_data);

@@ -33,14 +33,14 @@ namespace _CalnoNex_NeverRage
 
         void OnEnable()
         {
-            // The first enabled instance becomes GameWorld.
+            // The first enabled instance becomes GameWorld; a later one destroys itself.
             if (GameWorld == null)
             {
                 GameWorld = this;
             }
-            else
+            else if (GameWorld != this)
             {
-                Destroy(GameWorld);
+                Destroy(this);
             }
         }
 
@@ -140,8 +140,12 @@ namespace _CalnoNex_NeverRage
             {
                 string disconnectedLoggedInClientID = E.data["DisconnectedLoggedInClientID_Data"].ToString().RemoveQuotes();
                 print("Server Command: Disconnect LoggedInClient" + disconnectedLoggedInClientID);
-                // An unknown ID throws KeyNotFoundException. Destroy takes effect at the end of
-                // the frame, while Remove is immediate.
+                // An ID that was never spawned here has nothing to remove.
+                // Destroy takes effect at the end of the frame, while Remove is immediate.
+                if (!localNetworkPlayersContainerDictionary.ContainsKey(disconnectedLoggedInClientID))
+                {
+                    return;
+                }
                 Destroy(localNetworkPlayersContainerDictionary[disconnectedLoggedInClientID].gameObject);
                 localNetworkPlayersContainerDictionary.Remove(disconnectedLoggedInClientID);
             });

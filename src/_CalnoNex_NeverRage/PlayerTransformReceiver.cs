@@ -35,9 +35,14 @@ namespace _CalnoNex_NeverRage
                 float rotationX = E.data["GlobalPlayerTranform_Data"]["rotationX"].f;
                 float rotationY = E.data["GlobalPlayerTranform_Data"]["rotationY"].f;
                 float rotationZ = E.data["GlobalPlayerTranform_Data"]["rotationZ"].f;
-                // Throws KeyNotFoundException for an ID that was never spawned or was already
-                // removed; the pose goes to the child GlobalPlayerModel, not the root.
-                GameObject playertransform = NeverRageGameWorld.GameWorld.localNetworkPlayersContainerDictionary[gPlayerID].GetComponentInChildren<GlobalPlayerModel>().gameObject;
+                // An ID that was never spawned or was already removed is skipped; the pose goes to
+                // the child GlobalPlayerModel, not the root.
+                GlobalPlayer globalPlayer;
+                if (!NeverRageGameWorld.GameWorld.localNetworkPlayersContainerDictionary.TryGetValue(gPlayerID, out globalPlayer))
+                {
+                    return;
+                }
+                GameObject playertransform = globalPlayer.GetComponentInChildren<GlobalPlayerModel>().gameObject;
                 playertransform.transform.position = new Vector3(positionX, positionY, positionZ);
                 // Rotation values are Euler angles in degrees.
                 playertransform.transform.rotation = Quaternion.Euler(rotationX, rotationY, rotationZ);

@@ -156,14 +156,6 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
     }
 
-    public static class JsonUtility
-    {
-        public static string ToJson(object value)
-        {
-            return System.Text.Json.JsonSerializer.Serialize(value, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
-        }
-    }
-
     /// <summary>
     /// Keeps its parameters by hash; a damped SetFloat eases toward the value.
     /// </summary>

@@ -18,7 +18,7 @@ public class inputManager : MonoBehaviour
             instance = this;
         }
 
-        else if(instance != null)
+        else if(instance != this)
         {
             Destroy(this);
         }

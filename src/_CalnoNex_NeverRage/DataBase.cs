@@ -134,7 +134,8 @@ namespace _CalnoNex_NeverRage
         public int Y_key;
         public int Z_key;
         /// <summary>
-        /// Passed to NetworkFreeLocomotionController.Move by reference, so Move keeps it between calls.
+        /// Passed to NetworkFreeLocomotionController.Move by reference, so Move keeps it between
+        /// calls.
         /// </summary>
         public float speedSmoothVelocity;
         public float speedSmoothTime;

@@ -141,11 +141,11 @@ namespace _CalnoNex_NeverRage
                 string disconnectedLoggedInClientID = E.data["DisconnectedLoggedInClientID_Data"].ToString().RemoveQuotes();
                 print("Server Command: Disconnect LoggedInClient" + disconnectedLoggedInClientID);
                 // An ID that was never spawned here has nothing to remove.
-                // Destroy takes effect at the end of the frame, while Remove is immediate.
                 if (!localNetworkPlayersContainerDictionary.ContainsKey(disconnectedLoggedInClientID))
                 {
                     return;
                 }
+                // Destroy takes effect at the end of the frame, while Remove is immediate.
                 Destroy(localNetworkPlayersContainerDictionary[disconnectedLoggedInClientID].gameObject);
                 localNetworkPlayersContainerDictionary.Remove(disconnectedLoggedInClientID);
             });

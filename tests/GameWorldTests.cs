@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 11: splash, login, and the game world with local and remote players.
+/// Splash, login, and the game world with local and remote players.
 /// </summary>
 public class GameWorldTests
 {

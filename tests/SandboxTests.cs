@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 23: the sandbox scenes' character controllers, UI and small scripts.
+/// The sandbox scenes' character controllers, UI and small scripts.
 /// </summary>
 public class SandboxTests
 {

@@ -26,9 +26,9 @@ public class LocalClientIdentity : MonoBehaviour
     /// </summary>
     public void NetworkViewID(string ID)
     {
-        ClientID = ID.ToString();
+        ClientID = ID;
 
-        isControlling = LoginCleint.NetworkPlayerID == ClientID || LoginCleint.UpdatedNetworkPlayerID == ClientID ? true : false;
+        isControlling = LoginCleint.NetworkPlayerID == ClientID || LoginCleint.UpdatedNetworkPlayerID == ClientID;
     }
 
     public void LocalPlayerSocketConnection(SocketIO.SocketIOComponent SocketConnection)

@@ -76,7 +76,6 @@ public class Test_PlayerControllerManager : MonoBehaviour
         Vector2 input = new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical"));
         // Normalized so diagonal input has magnitude 1 instead of about 1.41.
         Vector2 inputDir = input.normalized;
-        Vector2 inputDir_ = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
         #endregion
 
         //Moving in Combat state

@@ -51,7 +51,7 @@ public class DataHandler :MonoBehaviour
 
                 float isRunning_iterator= float.Parse(E.data["LocalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                 // Any value other than exactly 1 counts as not running.
-                DataBaseInstance.isRunning= (isRunning_iterator == 1)? true : false;
+                DataBaseInstance.isRunning= isRunning_iterator == 1;
 
                 // Requires LocalPlayerModel.localPlayerModel with a
                 // NetworkFreeLocomotionController. The asset is updated first, so it holds the

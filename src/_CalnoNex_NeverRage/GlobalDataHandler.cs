@@ -92,7 +92,7 @@ namespace _CalnoNex_NeverRage
                     float isRunningreturn = float.Parse(E.data["GlobalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     // Only the exact value 1 means running. Any other number, such as 0 or 0.5,
                     // means walking.
-                    GlobalDataInstance.isRunning = (isRunningreturn == 1) ? true : false;
+                    GlobalDataInstance.isRunning = isRunningreturn == 1;
 
                     // The smoothing time is never set from the message, so it stays at the struct
                     // default of zero; Move keeps the smoothing velocity between calls.

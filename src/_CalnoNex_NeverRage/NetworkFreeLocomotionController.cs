@@ -30,12 +30,11 @@ namespace _CalnoNex_NeverRage
             print(isRunning);
             print(vector_data);
             Vector2 inputDir_notmalized = vector_data.normalized;
-            bool _isRunning = isRunning;
             float targetSpeed = ((isRunning) ? runSpeed : walkSpeed) * inputDir_notmalized.magnitude; //Set The TargetSpeed Based On Running Or Walking 
             currentSpeed = Mathf.SmoothDamp(currentSpeed, targetSpeed, ref speedSmoothVelocity, speedSmoothTime); //Temper With The Speed 
             // Walking at full speed gives 0.5 and running gives 1.0; a zero walkSpeed or runSpeed
             // yields infinity or NaN.
-            float percentSpeed = ((_isRunning) ? currentSpeed / runSpeed : currentSpeed / walkSpeed * .5f); // For Animation State : Return A Float Output Depending On The SpeedState Selected Above. 
+            float percentSpeed = ((isRunning) ? currentSpeed / runSpeed : currentSpeed / walkSpeed * .5f); // For Animation State : Return A Float Output Depending On The SpeedState Selected Above. 
             animator.SetFloat(hashIDs.freeLocomotion_State_MovementSpeed_Float, percentSpeed, speedSmoothTime, Time.deltaTime); // Changes The Speed Of The Animations.
         }
     }

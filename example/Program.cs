@@ -206,9 +206,9 @@ public static class Program
                 changes.Add(item.Value);
             }
         }
-        foreach (object gone in shown.Keys.Where(k => !now.ContainsKey(k) && k is GameObject))
+        foreach (GameObject gone in shown.Keys.OfType<GameObject>().Where(k => !now.ContainsKey(k)))
         {
-            changes.Add(((GameObject)gone).name + " gone");
+            changes.Add(gone.name + " gone");
         }
         shown = now;
         return string.Join(" | ", changes);

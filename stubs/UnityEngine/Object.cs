@@ -30,7 +30,7 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            return other is Object o ? this == o : (object)other == null && destroyed;
+            return other is Object o ? this == o : other == null && destroyed;
         }
 
         public override int GetHashCode()

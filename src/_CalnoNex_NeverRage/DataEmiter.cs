@@ -49,16 +49,16 @@ namespace _CalnoNex_NeverRage
             DataBaseInstance.deltaTime = Time.deltaTime;
             Socket.Emit("DeltaTime", new JSONObject(DataBaseInstance.deltaTime.ToString(CultureInfo.InvariantCulture))); //Balance Server & Client Frames
 
-            Dictionary<string, string> Transform = new Dictionary<string, string>();
+            Dictionary<string, string> transformData = new Dictionary<string, string>();
 
             // Values are sent as strings, not numbers, with a decimal point in any locale.
-            Transform["positionx"] = DataBaseInstance.positionx.ToString(CultureInfo.InvariantCulture);
-            Transform["positiony"] = DataBaseInstance.positiony.ToString(CultureInfo.InvariantCulture);
-            Transform["positionz"] = DataBaseInstance.positionz.ToString(CultureInfo.InvariantCulture);
-            Transform["rotationx"] = DataBaseInstance.rotationx.ToString(CultureInfo.InvariantCulture);
-            Transform["rotationy"] = DataBaseInstance.rotationy.ToString(CultureInfo.InvariantCulture);
-            Transform["rotationz"] = DataBaseInstance.rotationz.ToString(CultureInfo.InvariantCulture);
-            Socket.Emit("Transform_Request", new JSONObject(Transform));
+            transformData["positionx"] = DataBaseInstance.positionx.ToString(CultureInfo.InvariantCulture);
+            transformData["positiony"] = DataBaseInstance.positiony.ToString(CultureInfo.InvariantCulture);
+            transformData["positionz"] = DataBaseInstance.positionz.ToString(CultureInfo.InvariantCulture);
+            transformData["rotationx"] = DataBaseInstance.rotationx.ToString(CultureInfo.InvariantCulture);
+            transformData["rotationy"] = DataBaseInstance.rotationy.ToString(CultureInfo.InvariantCulture);
+            transformData["rotationz"] = DataBaseInstance.rotationz.ToString(CultureInfo.InvariantCulture);
+            Socket.Emit("Transform_Request", new JSONObject(transformData));
 
             Dictionary<string, string> M_input = new Dictionary<string, string>();
 

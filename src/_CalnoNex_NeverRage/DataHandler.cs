@@ -49,9 +49,9 @@ public class DataHandler :MonoBehaviour
 
                 DataBaseInstance.runSpeed = float.Parse(E.data["LocalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
-                float isRunning_iterator= float.Parse(E.data["LocalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                float isRunningValue= float.Parse(E.data["LocalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                 // Any value other than exactly 1 counts as not running.
-                DataBaseInstance.isRunning= isRunning_iterator == 1;
+                DataBaseInstance.isRunning= isRunningValue == 1;
 
                 // Requires LocalPlayerModel.localPlayerModel with a
                 // NetworkFreeLocomotionController. The asset is updated first, so it holds the

@@ -89,10 +89,10 @@ namespace _CalnoNex_NeverRage
                     GlobalDataInstance.walkSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["walkSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     GlobalDataInstance.runSpeed = float.Parse(E.data["GlobalPlayer_MovementSettings"]["handler"]["runSpeed"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
 
-                    float isRunningreturn = float.Parse(E.data["GlobalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
+                    float isRunningValue = float.Parse(E.data["GlobalPlayer_isRunning"].ToString().RemoveQuotes(), CultureInfo.InvariantCulture);
                     // Only the exact value 1 means running. Any other number, such as 0 or 0.5,
                     // means walking.
-                    GlobalDataInstance.isRunning = isRunningreturn == 1;
+                    GlobalDataInstance.isRunning = isRunningValue == 1;
 
                     // The smoothing time is never set from the message, so it stays at the struct
                     // default of zero; Move keeps the smoothing velocity between calls.

@@ -42,10 +42,10 @@ namespace _CalnoNex_NeverRage
                 {
                     return;
                 }
-                GameObject playertransform = globalPlayer.GetComponentInChildren<GlobalPlayerModel>().gameObject;
-                playertransform.transform.position = new Vector3(positionX, positionY, positionZ);
+                GameObject playerModel = globalPlayer.GetComponentInChildren<GlobalPlayerModel>().gameObject;
+                playerModel.transform.position = new Vector3(positionX, positionY, positionZ);
                 // Rotation values are Euler angles in degrees.
-                playertransform.transform.rotation = Quaternion.Euler(rotationX, rotationY, rotationZ);
+                playerModel.transform.rotation = Quaternion.Euler(rotationX, rotationY, rotationZ);
             });
         }
 

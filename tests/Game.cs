@@ -41,7 +41,7 @@ public static class Game
         for (int i = 0; i < 200 && !condition(); i++)
         {
             Program.Play(line);
-            Thread.Sleep(50);
+            Thread.Sleep((int)(Program.FrameTime * 1000));
         }
         return condition();
     }
